@@ -19,12 +19,15 @@ public class GameOver : MonoBehaviour {
 	public static string deathType = "cat";
 
 	void Start () {
-		record.text = PlayerPrefs.GetInt("record").ToString();
 		score.text = ScoreManager.score.ToString();
 		
 		if (FB.IsLoggedIn && ScoreManager.score > PlayerPrefs.GetInt("record")) {
 			request.SetScore(ScoreManager.score);
 		}
+		if (ScoreManager.score > PlayerPrefs.GetInt("record")) {
+			PlayerPrefs.SetInt("record", ScoreManager.score);
+		}
+		record.text = PlayerPrefs.GetInt("record").ToString();
 
 		if (PlayerPrefsX.GetBool("effects")) {
 			audio.Play();

@@ -106,9 +106,6 @@ public class PlayerControls : MonoBehaviour {
 		if (OnSpecial()) return;
 		
 		if ( --life == 0) {
-			if (ScoreManager.score > PlayerPrefs.GetInt("record")) {
-				PlayerPrefs.SetInt("record", ScoreManager.score);
-			}
 			ObjectivesController.Instance.AddDeaths();
 			Application.LoadLevel("GameOver");
 		} else {

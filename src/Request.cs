@@ -50,6 +50,7 @@ public class Request : MonoBehaviour {
 						PlayerPrefs.SetString("fifthName", scores[i]["name"]);
 					}
 		        }
+				SendMessage("GetLeaderScore", SendMessageOptions.DontRequireReceiver);
         }
         else
         {

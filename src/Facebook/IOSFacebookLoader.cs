@@ -2,7 +2,7 @@
  * Supplies the Facebook loader with the iOS implementation, adding that component when none exists
  * yet.
  */
-using FB;
+using UnityEngine;
 
 namespace Facebook
 {
