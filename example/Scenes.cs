@@ -73,7 +73,8 @@ public static class Scenes
 		Make("Main Camera", 0, 0, null, "MainCamera").AddComponent<UnityEngine.Camera>().transform.position = new Vector3(0, 0, -10);
 	}
 
-	// The description and target come from the key: "3_cats" is "3 cats", to 3.
+	// The description and target come from the key: "3_cats" is "3 cats", to 3; a key with no number
+	// is done once, but all kinds of target are the two here, cats and catapult boys.
 	static void ObjectivesManager()
 	{
 		GameObject g = Make("ObjectivesManager", 0, 0);
@@ -81,7 +82,7 @@ public static class Scenes
 		manager.objectives = objectiveKeys.Select(key => new Achievement {
 			Key = key,
 			description = char.ToUpper(key[0]) + key.Substring(1).Replace('_', ' '),
-			targetProgress = char.IsDigit(key[0]) ? int.Parse(key.Split('_')[0]) : key == "all_kinds_of_target" ? 2 : 1,
+			targetProgress = int.Parse(key.Split('_').FirstOrDefault(word => char.IsDigit(word[0])) ?? (key == "all_kinds_of_target" ? "2" : "1")),
 			saveBeforeEarn = key.EndsWith("any_plays")
 		}).ToList();
 		ObjectivesManagerGUI gui = g.AddComponent<ObjectivesManagerGUI>();
@@ -148,9 +149,9 @@ public static class Scenes
 		Box(shot, 0.5f, 0.5f, true);
 		player.projectile = shot.AddComponent<Projectile>();
 		Engine.MakePrefab(shot);
-		PlayerGUI hearts = Make("player_gui", 0, 0).AddComponent<PlayerGUI>();
-		hearts.playerControls = player;
-		hearts.heart = new Texture { name = "heart" };
+		PlayerGUI lives = Make("player_gui", 0, 0).AddComponent<PlayerGUI>();
+		lives.playerControls = player;
+		lives.heart = new Texture { name = "heart" };
 
 		Transform ground = Make("tree_position", 0, -3.5f).transform;
 		GameObject tree = Art(Make("tree", 0, 0), "tree");
@@ -200,20 +201,12 @@ public static class Scenes
 		boys.spawnPosition = Make("catapult_boy_position", 0, -3.25f).transform;
 
 		Transform pickups = Make("pickup_position", 0, 2.5f).transform;
-		GameObject fruit = Art(Make("fruit", 0, 0), "fruit");
-		fruit.AddComponent<Fruit>();
-		Box(fruit, 0.6f, 0.6f, true);
-		Engine.MakePrefab(fruit);
 		FruitSpawner fruits = Make("fruit_spawner", 0, 0).AddComponent<FruitSpawner>();
-		fruits.fruit = fruit.transform;
+		fruits.fruit = Pickup<Fruit>("fruit");
 		fruits.spawnPosition = pickups;
-		GameObject heart = Art(Make("heart", 0, 0), "heart");
-		heart.AddComponent<Heart>();
-		Box(heart, 0.6f, 0.6f, true);
-		Engine.MakePrefab(heart);
-		HeartSpawner heartSpawner = Make("heart_spawner", 0, 0).AddComponent<HeartSpawner>();
-		heartSpawner.heart = heart.transform;
-		heartSpawner.spawnPosition = pickups;
+		HeartSpawner hearts = Make("heart_spawner", 0, 0).AddComponent<HeartSpawner>();
+		hearts.heart = Pickup<Heart>("heart");
+		hearts.spawnPosition = pickups;
 
 		ButtonClick pause = Button("pause", Action.Pause, 7, 4.5f);
 		pause.pauseButton = pause.gameObject.AddComponent<PauseButton>();
@@ -230,6 +223,15 @@ public static class Scenes
 		controls.player = player;
 		controls.leftArrow = Arrow("left_arrow", Direction.Left, controls.transform);
 		controls.rightArrow = Arrow("right_arrow", Direction.Right, controls.transform);
+	}
+
+	static Transform Pickup<T>(string name) where T : Component, new()
+	{
+		GameObject pickup = Art(Make(name, 0, 0), name);
+		pickup.AddComponent<T>();
+		Box(pickup, 0.6f, 0.6f, true);
+		Engine.MakePrefab(pickup);
+		return pickup.transform;
 	}
 
 	static Transform Arrow(string name, Direction direction, Transform parent)

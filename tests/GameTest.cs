@@ -10,6 +10,8 @@ public abstract class GameTest
 {
 	protected GameTest()
 	{
+		GameObject facebook = GameObject.Find("FacebookObject");
+		if (facebook != null) UnityEngine.Object.Destroy(facebook);
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 		Environment.SetEnvironmentVariable("FB_USER_ID", null);
 		Environment.SetEnvironmentVariable("FB_USER_NAME", null);
@@ -23,9 +25,6 @@ public abstract class GameTest
 		ObjectivesManagerGUI.showCurrentObjectives = ObjectivesManagerGUI.showCompletedObjectives = false;
 		ObjectivesManagerGUI.soundEnabled = true;
 		Scenes.Register();
-		GameObject facebook = GameObject.Find("FacebookObject");
-		if (facebook != null) UnityEngine.Object.Destroy(facebook);
-		Engine.Frame();
 	}
 
 	protected static void Do(params string[] commands)

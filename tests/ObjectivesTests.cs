@@ -84,11 +84,13 @@ public class ObjectivesTests : GameTest
 	{
 		PlayWithAllObjectives();
 		Controller.AddDeaths();
+		Controller.AddDeaths();
 		Controller.AddCats(1);
 		Controller.SetSpecial(true);
 		Controller.AddCatapultBoys(1);
+		Controller.CatapultBoyEscaped();
 		Controller.AddDeaths();
-		Assert.Equal(1f, Progress("die_3_times_for_the_first_catapult_boy"));
+		Assert.Equal(2f, Progress("die_3_times_for_the_first_catapult_boy"));
 		Assert.Equal(1f, Progress("10_targets_special"));
 		Controller.AddHearts(2);
 		Controller.AddSpecialFruits(1);

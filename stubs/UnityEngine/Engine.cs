@@ -52,9 +52,9 @@ namespace UnityEngine
 		// Every scene object but those kept goes, and the builder registered under that name runs.
 		public static void Load(string scene)
 		{
+			Sweep();
 			foreach (GameObject g in objects.ToArray())
 				if (!g.kept) Kill(g, false);
-			destroying.Clear();
 			coroutines.Clear();
 			invokes.Clear();
 			touching.Clear();
@@ -111,14 +111,8 @@ namespace UnityEngine
 			GUI.shown = GUI.drawing;
 			GUI.clicked = null;
 			Input.EndFrame();
-			foreach (Object o in destroying.ToArray()) Kill(o, true);
-			destroying.Clear();
-			if (pendingLevel != null)
-			{
-				string level = pendingLevel;
-				pendingLevel = null;
-				Load(level);
-			}
+			Sweep();
+			if (pendingLevel != null) Load(pendingLevel);
 		}
 
 		static List<MonoBehaviour> Behaviours()
@@ -129,6 +123,13 @@ namespace UnityEngine
 		}
 
 		static bool Runs(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
+
+		// What Destroy was given goes now.
+		static void Sweep()
+		{
+			foreach (Object o in destroying.ToArray()) Kill(o, true);
+			destroying.Clear();
+		}
 
 		static void Kill(Object o, bool detach)
 		{
@@ -191,7 +192,6 @@ namespace UnityEngine
 		static bool Ready(Coroutine c)
 		{
 			if (c.wait is WaitForSeconds) return Time.time >= c.resumeAt;
-			if (c.wait is Coroutine) return ((Coroutine)c.wait).done;
 			var www = c.wait as WWW;
 			if (www != null) www.Wait();
 			return true;
@@ -204,7 +204,7 @@ namespace UnityEngine
 			if (dt <= 0) return;
 			var colliders = new List<Collider2D>();
 			foreach (GameObject g in Objects)
-				if (!destroying.Contains(g)) colliders.AddRange(g.GetComponents<Collider2D>().FindAll(c => c.enabled));
+				if (!destroying.Contains(g)) colliders.AddRange(Array.FindAll(g.GetComponents<Collider2D>(), c => c.enabled));
 			foreach (GameObject g in Objects)
 			{
 				Rigidbody2D body = g.GetComponent<Rigidbody2D>();

@@ -106,9 +106,9 @@ namespace UnityEngine
 			return null;
 		}
 
-		public List<T> GetComponents<T>() where T : Component
+		public T[] GetComponents<T>() where T : Component
 		{
-			return components.FindAll(c => c is T).ConvertAll(c => (T)c);
+			return components.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray();
 		}
 
 		public static GameObject Find(string name)
@@ -153,7 +153,7 @@ namespace UnityEngine
 			foreach (Component c in components)
 			{
 				if (c == transform) continue;
-				var k = (Component)c.MemberwiseCloneObject();
+				Component k = c.Copy();
 				k.gameObject = copy;
 				var behaviour = k as Behaviour;
 				if (behaviour != null) behaviour.started = false;
@@ -183,7 +183,7 @@ namespace UnityEngine
 			gameObject.SendMessage(methodName, options);
 		}
 
-		internal object MemberwiseCloneObject()
+		internal Component Copy()
 		{
 			var copy = (Component)MemberwiseClone();
 			copy.id = ++lastId;
