@@ -14,6 +14,7 @@ public static class Program
 		if (at >= 0) Application.platform = Enum.Parse<RuntimePlatform>(args[at + 1]);
 		Scenes.Register();
 		Engine.Load("MainMenu");
+		Engine.Frame();
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 		{

@@ -72,7 +72,6 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public bool isKinematic;
-		public float mass = 1, gravityScale = 1;
 		internal Vector2 force;
 
 		// Applied at the next physics step.

@@ -211,7 +211,7 @@ namespace UnityEngine
 				if (body == null) continue;
 				if (!body.isKinematic)
 				{
-					body.velocity = body.velocity + body.force * (dt / body.mass) + Vector2.up * (-9.81f * body.gravityScale * dt);
+					body.velocity = body.velocity + (body.force + Vector2.up * -9.81f) * dt;
 					g.transform.position += (Vector3)(body.velocity * dt);
 					Collider2D own = colliders.Find(c => c.gameObject == g && !c.isTrigger);
 					if (own != null && body.velocity.y <= 0)
