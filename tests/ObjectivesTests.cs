@@ -7,7 +7,6 @@ public class ObjectivesTests : GameTest
 	// All of the level's objectives in play at once, so that each rule can be seen.
 	static void PlayWithAllObjectives()
 	{
-		Play();
 		Engine.Load("Level");
 		Manager.simultaneousObjectives = 30;
 		Do("frames 1");
@@ -42,9 +41,7 @@ public class ObjectivesTests : GameTest
 		Assert.Contains(Manager.completed, a => a.Key == "1_catapult_boy");
 		Assert.Equal(new[] { "hit_a_cat", "500_points" }, Manager.current.Select(a => a.Key));
 		Assert.DoesNotContain(Manager.objectives, a => a.Key == "1_catapult_boy");
-		Engine.Load("Level");
-		Manager.simultaneousObjectives = 30;
-		Do("frames 1");
+		PlayWithAllObjectives();
 		ScoreManager.AddScore(5);
 		Assert.Equal(5f, PlayerPrefs.GetFloat("objective:3000_points_any_plays") - 2990);
 		ScoreManager.AddScore(5);

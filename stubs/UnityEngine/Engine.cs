@@ -202,10 +202,11 @@ namespace UnityEngine
 		static void Simulate2D(float dt)
 		{
 			if (dt <= 0) return;
+			List<GameObject> active = Objects;
 			var colliders = new List<Collider2D>();
-			foreach (GameObject g in Objects)
+			foreach (GameObject g in active)
 				if (!destroying.Contains(g)) colliders.AddRange(Array.FindAll(g.GetComponents<Collider2D>(), c => c.enabled));
-			foreach (GameObject g in Objects)
+			foreach (GameObject g in active)
 			{
 				Rigidbody2D body = g.GetComponent<Rigidbody2D>();
 				if (body == null) continue;
