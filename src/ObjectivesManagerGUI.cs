@@ -70,7 +70,9 @@ public class ObjectivesManagerGUI : MonoBehaviour {
 			playObjectiveEarnedSound();
 		}
 
-		countdown -= Time.deltaTime;
+		// OnGUI runs for several events a frame; time is counted on the repaint alone.
+		if(Event.current.type == EventType.Repaint)
+			countdown -= Time.deltaTime;
 
 		float width = 500;
 		Rect objRect = new Rect((ScreenUtils.width - width) / 2, ScreenUtils.height - 100, width, 75);

@@ -11,7 +11,7 @@ public class ObjectivesSceneManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (start) {
-			if (ObjectivesManager.Instance.objectives.Count > 0) {
+			if (ObjectivesManager.Instance.current.Count > 0) {
 				ObjectivesManagerGUI.ShowCurrentObjectives();
 			}
 			show = true;

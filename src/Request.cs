@@ -64,7 +64,7 @@ public class Request : MonoBehaviour {
 		String escapedName = Uri.EscapeDataString(PlayerPrefs.GetString("myName"));
 		String escapedId = FB.UserId;
 
-		String url = "localhost:3000/api/1/pigeonsimulator/" + escapedId + "/" + escapedName + "/" + score + "/" + Application.platform;
+		String url = "http://localhost:3000/api/1/pigeonsimulator/" + escapedId + "/" + escapedName + "/" + score + "/" + Application.platform;
 		WWW www = new WWW(url);
 
 		StartCoroutine(WaitForRequestSet(www));
@@ -95,7 +95,7 @@ public class Request : MonoBehaviour {
 
     public void Get()
     {
-        string url = "localhost:3000/api/pigeonsimulator/10";
+        string url = "http://localhost:3000/api/pigeonsimulator/10";
         WWW www = new WWW(url);
         StartCoroutine(WaitForRequest(www));        
     }

@@ -110,10 +110,14 @@ public class ObjectivesTests : GameTest
 	}
 
 	[Fact]
-	public void WithNoObjectivesLeftInTheQueueTheLevelStartsAtOnce()
+	public void TheLastObjectivesAreShownAndWithNoneLeftTheLevelStartsAtOnce()
 	{
 		Load("Objectives");
 		foreach (Achievement a in Manager.objectives) PlayerPrefs.SetFloat("objective:" + a.Key, 3000);
+		Do("click Close", "frames 1");
+		Load("Objectives");
+		Assert.Equal(new[] { "Current Objectives:", "Hit a cat (0/1)", "1 catapult boy (0/1)", "[Close]" }, GUI.shown);
+		foreach (Achievement a in Manager.current) PlayerPrefs.SetFloat("objective:" + a.Key, 1);
 		Do("click Close", "frames 1");
 		Load("Objectives");
 		Assert.Equal("Level", Application.loadedLevelName);

@@ -10,6 +10,15 @@ namespace UnityEngine
 
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
+	public enum EventType { Layout, Repaint }
+
+	// The host runs OnGUI once a frame, as its repaint.
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUI
 	{
 		public delegate void WindowFunction(int id);

@@ -162,14 +162,14 @@ namespace UnityEngine
 		}
 	}
 
-	// A real HTTP GET; http:// is assumed when the URL has no scheme.
+	// A real HTTP GET.
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<string> answer;
 		string failure;
 
-		public WWW(string url) { answer = Fetch(url.Contains("://") ? url : "http://" + url); }
+		public WWW(string url) { answer = Fetch(url); }
 
 		async Task<string> Fetch(string url)
 		{
