@@ -46,10 +46,10 @@ public class CatSpawner : MonoBehaviour {
 
     void CreateCat(Cat cat)
     {
-        Vector2 tmp = climbTreePosition.position;
-        tmp.x = screenLimit + 2f;
-        Cat dup = Instantiate(cat, tmp, transform.rotation) as Cat;
-        dup.player = player;
+        Vector2 position = climbTreePosition.position;
+        position.x = screenLimit + 2f;
+        Cat newCat = Instantiate(cat, position, transform.rotation) as Cat;
+        newCat.player = player;
         someCatOnScreen = true;
     }
 }

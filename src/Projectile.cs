@@ -17,9 +17,9 @@ public class Projectile : MonoBehaviour {
 		if(countdown <= 0) {
 			countdown = 0.2f;
 
-			Vector3 temp = transform.localScale;
-			temp.x *= -1;
-			transform.localScale = temp;
+			Vector3 scale = transform.localScale;
+			scale.x *= -1;
+			transform.localScale = scale;
 		}
 
 		direction = player.directionWhenAttack * 1.5f;

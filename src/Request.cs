@@ -17,9 +17,9 @@ public class Request : MonoBehaviour {
         // check for errors
         if (www.error == null)
         {          
-          JSONNode N = JSON.Parse(www.data);
-          JSONNode scores = N["game"]["hash"];
-          int count = N["game"]["hash"].Count;
+          JSONNode answer = JSON.Parse(www.data);
+          JSONNode scores = answer["game"]["hash"];
+          int count = answer["game"]["hash"].Count;
 
           scoresList = new ArrayList();
 
