@@ -34,11 +34,9 @@ public class FacebookManager : MonoBehaviour {
 	
 	 public void CallFBPublishInstall (){
 		if (FB.IsLoggedIn){
-			string jaExisteLink = productWebPage;
-
 			FB.Feed(
 					string.Empty, // toId Id do recebedor, caso seja vazio é para o proprio usuario. deve comecar com /
-					jaExisteLink, // link a ser compartilhado
+					productWebPage, // link a ser compartilhado
 					"Pigeon Simulator", // Titulo do Post
 					"I Just do " + ScoreManager.score.ToString() + " Points in Pigeon Simulator",
 					"Try Pigeon Simulator",

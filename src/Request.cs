@@ -62,9 +62,8 @@ public class Request : MonoBehaviour {
 		FB.API("me?fields=name", Facebook.HttpMethod.GET, NameCallBack, null);
 
 		String escapedName = Uri.EscapeDataString(PlayerPrefs.GetString("myName"));
-		String escapedId = FB.UserId;
 
-		String url = "http://localhost:3000/api/1/pigeonsimulator/" + escapedId + "/" + escapedName + "/" + score + "/" + Application.platform;
+		String url = "http://localhost:3000/api/1/pigeonsimulator/" + FB.UserId + "/" + escapedName + "/" + score + "/" + Application.platform;
 		WWW www = new WWW(url);
 
 		StartCoroutine(WaitForRequestSet(www));
