@@ -66,7 +66,7 @@ public class ButtonClick : MonoBehaviour {
 				Application.Quit();
 				break;
 			} case ItemAction.FacebookShare:{
-				facebookManager.CallFBPublishInstall();
+				facebookManager.CallFBFeed();
 				break;
 			} case ItemAction.CompletedObjectives:{
 				ObjectivesManagerGUI.ShowCompletedObjectives();

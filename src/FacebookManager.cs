@@ -32,7 +32,7 @@ public class FacebookManager : MonoBehaviour {
 		FB.Login("email,publish_actions", LoginCallback);	// esse override que chama a logica de publicação
 	 }
 	
-	 public void CallFBPublishInstall (){
+	 public void CallFBFeed (){
 		if (FB.IsLoggedIn){
 			FB.Feed(
 					string.Empty, // toId Id do recebedor, caso seja vazio é para o proprio usuario. deve comecar com /
